@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class replay : MonoBehaviour {
+	
+	/// <summary>
+	/// GameM fields are static and outlive scene loads, so they are set back to starting values
+	/// here.
+	/// </summary>
+	void OnMouseDown(){
+		Admob.hideBanner();
+		GameM.BatchSize = 1;
+		GameM.dungcu = 1;
+		GameM.BeforeLimit = 3;
+		GameM.luot = 4;
+		GameM.IsReady = true;
+		Application.LoadLevel("home");
+	}
+}
