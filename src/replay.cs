@@ -13,6 +13,7 @@ public class replay : MonoBehaviour {
 		GameM.BeforeLimit = 3;
 		GameM.luot = 4;
 		GameM.IsReady = true;
+		GameM.cat_chanh = false;
 		Application.LoadLevel("home");
 	}
 }
