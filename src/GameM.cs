@@ -6,6 +6,6 @@ using UnityEngine;
 public class GameM : MonoBehaviour {
 	public static int admod;
 	public static bool cat_chanh;
-	public static int BatchSize = 1, dungcu = 1, BeforeLimit = 3, luot = 4;
-	public static bool IsReady=true;
+	public static int vat_chanh = 1, dungcu = 1, BeforeLimit = 3, luot = 4;
+	public static bool lan_dau=true;
 }

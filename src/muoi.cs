@@ -44,8 +44,8 @@ public class muoi : MonoBehaviour {
 				GameM.dungcu = 3;
 			}else{
 				GameM.dungcu = 4;   
-				if(GameM.IsReady){
-					GameM.IsReady = false;
+				if(GameM.lan_dau){
+					GameM.lan_dau = false;
 					HintController.current.showHintOne(beef1.transform.position);
 					GameM.BeforeLimit = 1;
 				}else{

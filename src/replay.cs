@@ -8,11 +8,11 @@ public class replay : MonoBehaviour {
 	/// </summary>
 	void OnMouseDown(){
 		Admob.hideBanner();
-		GameM.BatchSize = 1;
+		GameM.vat_chanh = 1;
 		GameM.dungcu = 1;
 		GameM.BeforeLimit = 3;
 		GameM.luot = 4;
-		GameM.IsReady = true;
+		GameM.lan_dau = true;
 		GameM.cat_chanh = false;
 		Application.LoadLevel("home");
 	}

@@ -62,8 +62,8 @@ public class thia : MonoBehaviour {
 		Tween.MoveTo(gameObject.transform, new Vector3(0,-0.2f,0),EaseType.EaseInOutBack, this.next);
 	}
 	void OnMouseDown(){
-		// The spoon acts only when GameM.BatchSize is 6.
-		if(GameM.BatchSize == 6){
+		// The spoon acts only when GameM.vat_chanh is 6.
+		if(GameM.vat_chanh == 6){
 			HintController.current.hide();
 			gameObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,-70));
 			Tween.MoveTo(gameObject.transform, new Vector3(2,0,0),EaseType.EaseInOutBack,this.playAni);

@@ -141,20 +141,20 @@ public class Man1Tests : Play {
 public class Man2Tests : Play {
 	[Fact]
 	public void LimeIsCutSqueezedAndStirredThenMan3Loads () {
-		GameM.BatchSize = 1;
+		GameM.vat_chanh = 1;
 		GameM.cat_chanh = false;
 		Load("man2");
 		Tap("thia", 0.6f);
 		Assert.Equal(new Vector3(1.5f, -1, 0), At("thia"));
 		Tap("chanh", 0);
-		Assert.Equal(1, GameM.BatchSize);
+		Assert.Equal(1, GameM.vat_chanh);
 		Tap("dao", 0.6f);
 		Tap("dao", 1.1f);
 		Assert.Equal(-0.65f, At("chanh").x, 4);
 		Assert.True(GameM.cat_chanh);
 		Assert.Equal(At("chanh"), At("hint"));
 		for (int i = 0; i < 6; i++) Tap("chanh", 0);
-		Assert.Equal(6, GameM.BatchSize);
+		Assert.Equal(6, GameM.vat_chanh);
 		Assert.Equal(At("thia"), At("hint"));
 		Tap("thia", 1.6f);
 		Assert.Contains("thia: Animator.Play thia_quay\nthia: Animator.Play thia\n", output.ToString());
@@ -188,7 +188,7 @@ public class Man3Tests : Play {
 		GameM.dungcu = 1;
 		GameM.BeforeLimit = 3;
 		GameM.luot = 4;
-		GameM.IsReady = true;
+		GameM.lan_dau = true;
 		Load("man3");
 		Tap("muoi", 0.6f);
 		Assert.Equal(new Vector3(-3, 1, 0), At("muoi"));
@@ -196,7 +196,7 @@ public class Man3Tests : Play {
 		Assert.Equal(1, GameM.dungcu);
 		Round();
 		Assert.True(Active("dau") && Active("dau1") && Active("muoi2") && Active("tieu2"));
-		Assert.False(GameM.IsReady);
+		Assert.False(GameM.lan_dau);
 		Assert.Equal(1, GameM.BeforeLimit);
 		Tap("beef1", 0);
 		Assert.Equal(1, GameM.dungcu);
@@ -239,19 +239,19 @@ public class Man4Tests : Play {
 	public void ReplayResetsTheGameAndGoesHome () {
 		Load("man4");
 		GameM.admod = 7;
-		GameM.BatchSize = 6;
+		GameM.vat_chanh = 6;
 		GameM.dungcu = 4;
 		GameM.BeforeLimit = 1;
 		GameM.luot = 1;
-		GameM.IsReady = false;
+		GameM.lan_dau = false;
 		GameM.cat_chanh = true;
 		Engine.Find("replay").SetActive(true);
 		Tap("replay", 0);
 		Assert.EndsWith("Admob.hideBanner\nLoadLevel home\n", output.ToString());
 		Engine.Wait(Engine.frame);
 		Assert.NotNull(Engine.Find("playgame"));
-		Assert.Equal(new[] { 1, 1, 3, 4, 7 }, new[] { GameM.BatchSize, GameM.dungcu, GameM.BeforeLimit, GameM.luot, GameM.admod });
-		Assert.True(GameM.IsReady);
+		Assert.Equal(new[] { 1, 1, 3, 4, 7 }, new[] { GameM.vat_chanh, GameM.dungcu, GameM.BeforeLimit, GameM.luot, GameM.admod });
+		Assert.True(GameM.lan_dau);
 		Assert.False(GameM.cat_chanh);
 	}
 }
