@@ -1,14 +1,14 @@
 using UnityEngine;
 
 public class nhacnen : MonoBehaviour {
-	public static nhacnen current1;
+	public static nhacnen current;
 	
 	/// <summary>
 	/// The first instance survives scene loads; any later copy destroys itself.
 	/// </summary>
 	void Start () {  
-		if(current1 == null){
-			current1 = this;
+		if(current == null){
+			current = this;
 		}else{
 			Destroy(gameObject);
 		}

@@ -48,7 +48,7 @@ public class HomeTests : Play {
 	[Fact]
 	public void MusicSurvivesLoadsAndCopiesDestroyThemselves () {
 		Load("home");
-		GameObject music = nhacnen.current1.gameObject;
+		GameObject music = nhacnen.current.gameObject;
 		Load("man1");
 		Load("home");
 		Assert.Single(Engine.objects.FindAll(g => g.name == "nhacnen"));
