@@ -6,7 +6,6 @@ public class chim_nhay : MonoBehaviour {
 	void Start () {
 		ani = GetComponent<Animator>();
 	}
-	int t;
 	
 	void chim(int t){
 		if(t == 0){
@@ -20,8 +19,7 @@ public class chim_nhay : MonoBehaviour {
 		ani.Play("chim");
 	}
 	void OnMouseDown(){
-		// Integer Random.Range excludes the upper bound, so t is only 0 or 1.
-		t = Random.Range(0,2);
-		chim(t);
+		// Integer Random.Range excludes the upper bound, so chim gets only 0 or 1.
+		chim(Random.Range(0,2));
 	}
 }

@@ -26,7 +26,6 @@ public class dao : MonoBehaviour {
 	private Texture2D text_t;
 	private Texture2D text_r;
 
-	private Sprite sprite;
 	private int t = 0;
 	private float posX = -0.5f;
 	private float posY = -0.7f;
@@ -104,14 +103,11 @@ public class dao : MonoBehaviour {
 
 		// 100 pixels per unit is what the erase formulas rely on: a world offset times 100 gives a
 		// pixel column.
-		sprite = Sprite.Create(text, new Rect(0, 0, text_cachua.width, text_cachua.height), new Vector2(0.5f, 0.5f), 100);
-		spri_cachua.sprite = sprite;
+		spri_cachua.sprite = Sprite.Create(text, new Rect(0, 0, text_cachua.width, text_cachua.height), new Vector2(0.5f, 0.5f), 100);
 
-		sprite = Sprite.Create(text_t, new Rect(0, 0, text_toi.width, text_toi.height), new Vector2(0.5f, 0.5f), 100);
-		spri_toi.sprite = sprite;
+		spri_toi.sprite = Sprite.Create(text_t, new Rect(0, 0, text_toi.width, text_toi.height), new Vector2(0.5f, 0.5f), 100);
 
-		sprite = Sprite.Create(text_r, new Rect(0, 0, text_raumui.width, text_raumui.height), new Vector2(0.5f, 0.5f), 100);
-		spri_raumui.sprite = sprite;
+		spri_raumui.sprite = Sprite.Create(text_r, new Rect(0, 0, text_raumui.width, text_raumui.height), new Vector2(0.5f, 0.5f), 100);
 		
 	}
 	
