@@ -42,7 +42,7 @@ public abstract class btn_click_effect : HoTweenObject
 	
 	void _endAnimationOut()
 	{
-		TweenParms parms = new TweenParms().Prop("localScale",new Vector3(1f,1f,1f)).Ease(type).
+		TweenParms parms = new TweenParms().Prop("localScale",Vector3.one).Ease(type).
 			OnComplete(_EndAnimation);
 		
 		

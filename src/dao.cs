@@ -156,7 +156,7 @@ public class dao : MonoBehaviour {
 			for(int i = a; i<a + 2; i++){
 				for (int j=0; j < text_toi.height; j++)
 				{
-					text_t.SetPixel(i, j, new Color(0, 0, 0, 0));
+					text_t.SetPixel(i, j, Color.clear);
 				}
 			}
 		}
@@ -183,7 +183,7 @@ public class dao : MonoBehaviour {
 			for(int i = a; i<a + 2; i++){
 				for (int j=0; j < text_toi.width; j++)
 				{
-					text_t.SetPixel(j, i, new Color(0, 0, 0, 0));
+					text_t.SetPixel(j, i, Color.clear);
 				}
 			}
 		}
@@ -231,7 +231,7 @@ public class dao : MonoBehaviour {
 			for(int i = a; i<a + 5; i++){
 				for (int j=0; j < text_raumui.height; j++)
 				{
-					text_r.SetPixel(i, j, new Color(0, 0, 0, 0));
+					text_r.SetPixel(i, j, Color.clear);
 				}
 			}
 		}
@@ -262,7 +262,7 @@ public class dao : MonoBehaviour {
 			for(int i = a; i<a + 4; i++){
 				for (int j=0; j < text_cachua.height; j++)
 				{
-					text.SetPixel(i, j, new Color(0, 0, 0, 0));
+					text.SetPixel(i, j, Color.clear);
 				}
 			}
 		}
@@ -279,7 +279,7 @@ public class dao : MonoBehaviour {
 			for(int i = a; i<a + 4; i++){
 				for (int j=0; j < text_cachua.width; j++)
 				{
-					text.SetPixel(j, i, new Color(0, 0, 0, 0));
+					text.SetPixel(j, i, Color.clear);
 				}
 			}
 		}
@@ -318,7 +318,7 @@ public class dao : MonoBehaviour {
 					AudioContainer.current.play(2);
 					posX = -0.15f;
 					posY = -0.7f;
-					gameObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
+					gameObject.transform.rotation = Quaternion.identity;
 					spri_dao.sprite = dao1;
 					Tween.MoveTo(gameObject.transform, new Vector3 (posX,-0.9f,0),EaseType.EaseOutSine, this.changeSpri2);
 				}
@@ -338,7 +338,7 @@ public class dao : MonoBehaviour {
 					posX = -0.5f;
 					posY = -0.7f;
 					AudioContainer.current.play(2);
-					gameObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
+					gameObject.transform.rotation = Quaternion.identity;
 					spri_dao.sprite = dao1;
 					Tween.MoveTo(gameObject.transform, new Vector3 (posX,-0.7f,0),EaseType.EaseOutSine, this.changeSpri2);
 				}

@@ -55,7 +55,7 @@ public class muoi : MonoBehaviour {
 					GameM.luot = 1;
 				}
 			}
-			gameObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
+			gameObject.transform.rotation = Quaternion.identity;
 			Tween.MoveTo(gameObject.transform, origin,EaseType.EaseInOutBack, null);
 		}
 	}

@@ -100,7 +100,7 @@ namespace UnityEngine {
 	public class Transform : Component, IEnumerable {
 		public Vector3 position;
 		public Quaternion rotation;
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 		Transform parentTransform;
 		List<Transform> children = new List<Transform>();
 
@@ -119,6 +119,7 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -138,6 +139,7 @@ namespace UnityEngine {
 	public struct Color {
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 	}
 
 	public struct Rect {
